@@ -38,15 +38,15 @@ public class DialougueTrigger : MonoBehaviour
             TriggerDialogue();
             // The cooldown scales with sentence length, 0.05 s per character: a 40-character
             // sentence blocks Return for 2 seconds.
-            cooldown = dialogue.sentences[current].Length * 0.05f;
+            if (current < dialogue.sentences.Length) cooldown = dialogue.sentences[current].Length * 0.05f;
         }
         else if (collision.transform.tag == "Player" && Input.GetKeyDown(KeyCode.Return) && FindObjectOfType<DialogueManager>().open == true && cooldown == 0)
         {
-            // current must be advanced before it indexes sentences, so the cooldown uses the
-            // length of the sentence now shown.
+            // current is advanced before it indexes sentences, so the cooldown uses the length of
+            // the sentence now shown; after the last it reaches Length, so both reads are bounded.
             current += 1;
             FindObjectOfType<DialogueManager>().DisplayNextSentence();
-            cooldown = dialogue.sentences[current].Length * 0.05f + 0.1f;
+            if (current < dialogue.sentences.Length) cooldown = dialogue.sentences[current].Length * 0.05f + 0.1f;
         }
     }
     public void OnTriggerExit2D(Collider2D collision)
