@@ -1,0 +1,411 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Helpers for the tests of the level pieces.</summary>
+public abstract class PieceTest : LevelTest
+{
+    /// <summary>Steps the frames and lists the values read before each, leaving out repeats in a row.</summary>
+    protected static List<T> Seen<T>(int frames, System.Func<T> read)
+    {
+        var seen = new List<T>();
+        for (int i = 0; i < frames; i++, Frames(1))
+            if (seen.Count == 0 || !Equals(seen[^1], read())) seen.Add(read());
+        return seen;
+    }
+
+    protected static string Names(IEnumerable<Object> objects) => string.Join(",", objects);
+
+    protected static Material Shown(Component c) => c.GetComponent<Renderer>().material;
+    protected static List<AudioClip> Played(Component c) => c.GetComponent<AudioSource>().played;
+    protected static bool Solid(Component c) => c.GetComponent<BoxCollider2D>().enabled;
+
+    protected static Rigidbody2D Body(float x, float y) => Player(x, y).GetComponent<Rigidbody2D>();
+
+    /// <summary>A box with a kinematic body.</summary>
+    protected static Rigidbody2D Still(float x, float y, float width)
+    {
+        Rigidbody2D body = Block(x, y, width, 1).AddComponent<Rigidbody2D>();
+        body.isKinematic = true;
+        return body;
+    }
+
+    /// <summary>Adds the renderer and audio source the pieces use, then the script.</summary>
+    protected static T With<T>(GameObject go) where T : Component, new()
+    {
+        go.AddComponent<MeshRenderer>();
+        go.AddComponent<AudioSource>();
+        return go.AddComponent<T>();
+    }
+}
+
+public class PieceTests : PieceTest
+{
+    /// <summary>A shell at rest at x 3 on a floor between walls: its probes miss nothing on a walled level.</summary>
+    static shell Shell()
+    {
+        Block(3, 0, 20, 1);
+        Block(-6, 2, 1, 4);
+        Block(12, 2, 1, 4);
+        shell s = With<shell>(Crate(3, 1, "shellPickup").gameObject);
+        (s.Speed, s.bump, s.kick) = (8, Clip("bump"), Clip("kick"));
+        (s.spin1, s.spin2, s.spin3, s.spin4) = (Mat("spin1"), Mat("spin2"), Mat("spin3"), Mat("spin4"));
+        return s;
+    }
+
+    [Fact]
+    public void J9_a_kicked_shell_slides_spins_knocks_out_enemies_and_turns_at_walls()
+    {
+        shell s = Shell();
+        Enemy enemy = Crate(7, 1, "enemy").gameObject.AddComponent<Enemy>();
+        Player(0, 1.6f);
+        Frames(10);
+        Press(20, "d");
+        Assert.Equal(8, s.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Contains("spin1,spin2,spin3,spin4", Names(Seen(75, () => Shown(s))));
+        Assert.Equal("shell", s.tag);
+        Assert.False(Solid(enemy));
+        Assert.True(enemy.transform.position.y > 3 && enemy.transform.rotation.z > 0.99f);
+        Assert.Equal(-1, s.xMoveDirection);
+        Assert.Equal("kick,bump", Names(Played(s)));
+    }
+
+    [Theory]
+    [InlineData(false, 15)]
+    [InlineData(true, 20)]
+    public void J9_a_moving_player_stomping_starts_the_shell_away_and_bounces(bool jump, float bounce)
+    {
+        shell s = Shell();
+        Rigidbody2D body = Body(2.4f, 2.6f);
+        if (jump) Input.Hold("space");
+        Input.Hold("d");
+        Assert.Equal(bounce, Seen(10, () => body.velocity.y).Max());
+        Assert.True(s.moving && s.xMoveDirection == 1);
+    }
+
+    [Fact]
+    public void J9_a_still_player_or_a_walker_beside_it_does_not_kick()
+    {
+        shell s = Shell();
+        Enemy enemy = Crate(5, 1, "enemy").gameObject.AddComponent<Enemy>();
+        (enemy.enemySpeed, enemy.xMoveDirection) = (2, -1);
+        Player(1.99f, 1.49f);
+        Frames(60);
+        Assert.False(s.moving);
+        Assert.Equal("shellPickup", s.tag);
+    }
+
+    static QuestionBlock Question(float y)
+    {
+        Block(0, 0, 20, 1);
+        QuestionBlock block = With<QuestionBlock>(Block(0, y, 1, 1));
+        (block.usedmat, block.item) = (Mat("used"), Block(0, y, 1, 1, "pickup"));
+        Player(0, 1.49f);
+        Frames(5);
+        return block;
+    }
+
+    [Fact]
+    public void J10_jumping_into_a_question_block_uses_it_and_raises_its_item()
+    {
+        QuestionBlock block = Question(4.5f);
+        var item = block.item.transform;
+        Assert.False(item.gameObject.activeSelf);
+        Press(1, "space");
+        Assert.Equal(4.75f, Seen(20, () => block.transform.position.y).Max());
+        Assert.Same(block.usedmat, Shown(block));
+        Assert.True(item.gameObject.activeSelf && !Solid(item) && item.position.y < 5.5f);
+        Frames(30);
+        Assert.Equal(4.5f, block.transform.position.y);
+        Assert.True(Solid(item));
+        Assert.Equal(new Vector3(0, 5.5f, 0.1f), item.position);
+    }
+
+    [Theory]
+    [InlineData(5.6f, 1, true)]
+    [InlineData(5.9f, 1, false)]
+    [InlineData(3f, 0, false)]
+    public void J10_only_a_player_moving_up_within_0_75_below_counts(float y, int jumpFrames, bool used)
+    {
+        QuestionBlock block = Question(y);
+        Press(jumpFrames, "space");
+        Frames(60);
+        Assert.Equal(used, block.used);
+    }
+
+    static switchblock Switch(float y)
+    {
+        switchblock button = With<switchblock>(Block(0, y, 1, 1));
+        (button.source, button.switchsound) = (button.GetComponent<AudioSource>(), Clip("switch"));
+        (button.onMat, button.offMat) = (Mat("on"), Mat("off"));
+        return button;
+    }
+
+    [Fact]
+    public void J11_hitting_the_switch_from_below_swaps_the_on_and_off_blocks()
+    {
+        Block(0, 0, 20, 1);
+        switchblock button = Switch(4.5f);
+        OnBlock on = With<OnBlock>(Block(5, 3, 1, 1));
+        offBlock off = With<offBlock>(Block(6, 3, 1, 1));
+        (on.onMat, on.offMat, off.onMat, off.offMat) = (Mat("solid"), Mat("clear"), Mat("clear"), Mat("solid"));
+        Player(0, 1.49f);
+        Frames(5);
+        Assert.True(Solid(on) && !Solid(off));
+        Press(1, "space");
+        Assert.Equal(4.75f, Seen(20, () => button.transform.position.y).Max());
+        Assert.Equal(4.5f, button.transform.position.y);
+        Assert.False(switchblock.on);
+        Assert.Same(button.offMat, Shown(button));
+        Assert.True(Solid(off) && !Solid(on));
+        Assert.Equal("clear,solid", Names(new Component[] { on, off }.Select(b => Shown(b))));
+        Assert.Single(Played(button));
+    }
+
+    [Theory]
+    [InlineData("bounce", 4)]
+    [InlineData("Untagged", 0)]
+    public void J11_an_airborne_player_below_toggles_it_once_a_quarter_second(string floor, int toggles)
+    {
+        Block(0, 0, 20, 1, floor);
+        Player(0, 1.49f);
+        Frames(5);
+        switchblock button = Switch(3);
+        Frames(60);
+        Assert.Equal(toggles, Played(button).Count);
+    }
+
+    static Transform Bouncer(bool spring)
+    {
+        Block(0, 0, 20, 1);
+        GameObject block = Block(0, 1, 1, 1);
+        if (!spring) With<noteblock>(block).spring = Clip("spring");
+        else
+        {
+            block.AddComponent<Rigidbody2D>();
+            springblock b = With<springblock>(block);
+            (b.spring, b.mat1, b.mat2, b.mat3) = (Clip("spring"), Mat("1"), Mat("2"), Mat("3"));
+        }
+        return block.transform;
+    }
+
+    [Fact]
+    public void J12_a_note_block_dips_with_its_sound_and_launches_a_player()
+    {
+        Transform block = Bouncer(false);
+        Rigidbody2D body = Body(0, 4);
+        Assert.Equal(new[] { 1, 0.75f, 0.5f, 0.75f, 1 }, Seen(30, () => block.transform.position.y));
+        Assert.True(body.velocity.y > 8);
+        Assert.Single(Played(block));
+    }
+
+    [Fact]
+    public void J13_a_spring_block_bounces_a_player_then_is_a_pickup_again()
+    {
+        Transform block = Bouncer(true);
+        Rigidbody2D body = Body(0, 4), spring = block.GetComponent<Rigidbody2D>();
+        Assert.Equal(new[] { "bounce 0.74 True", "bounce 0.49 True", "bounce 0.74 True", "bounce 0.99 False" },
+            Seen(30, () => $"{block.tag} {block.transform.position.y} {spring.isKinematic}").SkipWhile(s => s[0] != 'b').Take(4));
+        Assert.True(body.velocity.y > 5);
+        Frames(30);
+        Assert.True(block.tag == "pickup" && !spring.isKinematic);
+        Assert.Single(Played(block));
+    }
+
+    [Theory]
+    [InlineData(false, "Player", true, 25)]
+    [InlineData(false, "pickup", false, 15)]
+    [InlineData(false, "Untagged", false, 0)]
+    [InlineData(true, "Player", true, 25)]
+    [InlineData(true, "enemy", false, 15)]
+    [InlineData(true, "Untagged", false, 0)]
+    public void J12_J13_tagged_bodies_go_up_15_and_a_player_holding_jump_25(bool spring, string tag, bool jump, float speed)
+    {
+        Bouncer(spring);
+        Rigidbody2D body = tag == "Player" ? Body(0, 4) : Crate(0, 3, tag);
+        if (jump) Input.Hold("space");
+        Assert.Equal(speed, Seen(40, () => body.velocity.y).Max(), 0);
+    }
+
+    [Theory]
+    [InlineData(0.5f, true)]
+    [InlineData(3, false)]
+    public void J14_a_jump_into_a_breakable_block_breaks_it_only_faster_than_8(float x, bool walk)
+    {
+        Block(0, 0, 20, 1);
+        GameObject effect = Engine.Prefab(new GameObject("Effect"));
+        effect.AddComponent<ParticleSystem>();
+        GameObject block = Block(3, 5, 1, 1);
+        block.AddComponent<breakableblock>().effect = effect;
+        Player(x, 1.49f);
+        Frames(5);
+        if (walk) Input.Hold("d");
+        Press(1, "space");
+        Frames(30);
+        Assert.Equal(walk, block == null);
+        Assert.Equal(walk, Object.FindObjectOfType<ParticleSystem>()?.transform.position == new Vector3(3, 5, 0));
+    }
+
+    [Fact]
+    public void J15_a_falling_platform_falls_at_a_quarter_gravity_once_a_player_lands()
+    {
+        Rigidbody2D platform = Still(0, 0, 3);
+        platform.gameObject.AddComponent<fallingplatform>().deathplane = -10;
+        Player(0, 3);
+        Frames(30);
+        float speed = platform.velocity.y;
+        Frames(30);
+        Assert.Equal(-9.81f / 8, platform.velocity.y - speed, 3);
+        Frames(150);
+        Assert.True(platform == null);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void J15_a_player_beside_it_or_a_pickup_on_top_does_not_drop_it(bool player)
+    {
+        Block(0, 0, 20, 1);
+        Rigidbody2D platform = Still(0, 1, 3);
+        platform.gameObject.AddComponent<fallingplatform>().deathplane = -10;
+        if (player) Player(-3, 1.49f);
+        else Crate(0, 3);
+        Press(60, "d");
+        Assert.True(platform.isKinematic);
+    }
+
+    static doughut Doughnut(float x)
+    {
+        doughut d = With<doughut>(Still(x, 0, 3).gameObject);
+        (d.maxTimer, d.Timer, d.maxResTimer, d.resTimer, d.fallspeed, d.shakespeed) = (0.5f, 0.5f, 2, 2, 1.5f, 0.05f);
+        (d.MatNormal, d.MatActive) = (Mat("normal"), Mat("active"));
+        return d;
+    }
+
+    [Fact]
+    public void J16_a_doughnut_shakes_when_stood_on_falls_at_most_fallspeed_and_returns()
+    {
+        Block(0, -12, 20, 1);
+        doughut d = Doughnut(0);
+        Player(0, 1.49f);
+        Assert.Equal(new[] { 0, 0.0625f, 0, -0.0625f, 0 }, Seen(20, () => d.transform.position.x).Take(5));
+        Assert.Same(d.MatActive, Shown(d));
+        Assert.Equal(-1.5f, Seen(60, () => d.GetComponent<Rigidbody2D>().velocity.y).Min(), 3);
+        Frames(80);
+        Assert.Equal(Vector3.zero, d.transform.position);
+        Assert.True(d.GetComponent<Rigidbody2D>().isKinematic);
+        Assert.Same(d.MatNormal, Shown(d));
+    }
+
+    [Fact]
+    public void J16_stepping_off_resets_it_and_only_a_player_or_pickup_counts()
+    {
+        doughut[] d = { Doughnut(0), Doughnut(10), Doughnut(20) };
+        Player(21, 1.49f);
+        Crate(0, 1, "enemy");
+        Crate(10, 1);
+        Frames(10);
+        Press(30, "d");
+        Frames(30);
+        Assert.Equal(0, d[0].transform.position.y);
+        Assert.True(d[1].transform.position.y < -0.5f);
+        Assert.Equal(new Vector3(20, 0, 0), d[2].transform.position);
+        Assert.Equal(0.5f, d[2].Timer);
+        Assert.Same(d[2].MatNormal, Shown(d[2]));
+    }
+
+    [Fact]
+    public void J19_a_pressure_plate_shows_on_and_bon_while_something_is_on_it()
+    {
+        Block(0, 0, 20, 1);
+        pressureplate plate = Obj("Plate", 3, 0.625f, "Untagged", 1, 0.25f).AddComponent<pressureplate>();
+        (plate.on, plate.off, plate.bon, plate.boff, plate.distance) = (Obj("on"), Obj("off"), Obj("bon"), Obj("boff"), 0.5f);
+        GameObject[] shown = { plate.on, plate.off, plate.bon, plate.boff };
+        Player(0, 1.49f);
+        Input.Hold("d");
+        Assert.Equal(new[] { "off,boff", "on,bon", "off,boff" }, Seen(40, () => Names(shown.Where(o => o.activeSelf))).Skip(1));
+    }
+
+    [Fact]
+    public void J20_pressing_the_spawner_returns_its_box_to_the_start_once_per_press()
+    {
+        Block(0, 0, 30, 1);
+        Rigidbody2D box = Crate(3, 1);
+        box.gameObject.AddComponent<CircleCollider2D>();
+        boxspawner spawner = Obj("Spawner", 8, 0.625f).AddComponent<boxspawner>();
+        (spawner.box, spawner.bon, spawner.boff, spawner.distance) = (box.gameObject, Obj("bon"), Obj("boff"), 0.5f);
+        Player(1.7f, 1.49f).facingLeft = false;
+        Frames(5);
+        Input.Hold("left shift");
+        Press(40, "d");
+        Assert.True(box.transform.parent == null && box.simulated && spawner.bon.activeSelf && !spawner.boff.activeSelf);
+        Assert.Equal(3, box.position.x, 3);
+        box.velocity = new Vector2(6, 0);
+        Frames(30);
+        Assert.True(box.position.x > 5);
+        Press(12, "d");
+        Press(12, "a");
+        Assert.Equal(3, box.position.x, 3);
+    }
+
+    static cannon Cannon(float timer)
+    {
+        Block(0, 0, 60, 1);
+        GameObject bullet = Engine.Prefab(new GameObject("Bullet") { tag = "enemy" });
+        bullet.AddComponent<BoxCollider2D>();
+        bullet.AddComponent<Rigidbody2D>().isKinematic = true;
+        bullet.AddComponent<bullet>();
+        GameObject muzzle = Obj("Cannon", -5, 1.5f);
+        muzzle.AddComponent<BoxCollider2D>().isTrigger = true;
+        bulletsound sound = With<bulletsound>(muzzle);
+        (sound.source, sound.shoot) = (sound.GetComponent<AudioSource>(), Clip("shoot"));
+        cannon c = muzzle.AddComponent<cannon>();
+        (c.bullet, c.timer) = (bullet, timer);
+        return c;
+    }
+
+    static int Bullets() => GameObject.FindGameObjectsWithTag("enemy").Length;
+
+    [Fact]
+    public void J21_a_cannon_fires_a_bullet_toward_the_player_every_5_s_with_its_sound()
+    {
+        cannon c = Cannon(0);
+        Block(3, 3.5f, 3, 1);
+        Player(3, 4.49f);
+        Frames(1);
+        GameObject first = GameObject.FindGameObjectWithTag("enemy");
+        Frames(30);
+        Assert.Equal(-2.5f, first.transform.position.x, 1);
+        Frames(272);
+        Assert.Equal(2, Bullets());
+        Assert.Equal(2, Played(c).Count);
+    }
+
+    [Theory]
+    [InlineData(1.5f, 0)]
+    [InlineData(26, 0)]
+    [InlineData(10, 1)]
+    public void J21_only_a_player_2_to_25_away_runs_the_timer(float distance, int bullets)
+    {
+        Cannon(1);
+        Player(-5 + distance, 1.49f);
+        Frames(90);
+        Assert.Equal(bullets, Bullets());
+    }
+
+    [Theory]
+    [InlineData(false, 15)]
+    [InlineData(true, 20)]
+    public void J21_landing_on_a_bullet_bounces_and_drops_it_and_it_goes_past_x_minus_15(bool jump, float speed)
+    {
+        Cannon(0).transform.position = new Vector3(-12, 1.5f, 0);
+        Rigidbody2D body = Body(-13, 4);
+        if (jump) Input.Hold("space");
+        Assert.Equal(speed, Seen(30, () => body.velocity.y).Max(), 0);
+        var shot = GameObject.FindGameObjectWithTag("enemy").GetComponent<Rigidbody2D>();
+        Assert.False(shot.isKinematic || Solid(shot));
+        Frames(30);
+        Assert.Equal(0, Bullets());
+    }
+}
