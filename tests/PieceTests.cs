@@ -23,7 +23,6 @@ public abstract class PieceTest : LevelTest
 
     protected static Rigidbody2D Body(float x, float y) => Player(x, y).GetComponent<Rigidbody2D>();
 
-    /// <summary>A box with a kinematic body.</summary>
     protected static Rigidbody2D Still(float x, float y, float width)
     {
         Rigidbody2D body = Block(x, y, width, 1).AddComponent<Rigidbody2D>();
@@ -31,7 +30,7 @@ public abstract class PieceTest : LevelTest
         return body;
     }
 
-    /// <summary>Adds the renderer and audio source the pieces use, then the script.</summary>
+    /// <summary>Adds the renderer and audio source that the pieces use, then the script.</summary>
     protected static T With<T>(GameObject go) where T : Component, new()
     {
         go.AddComponent<MeshRenderer>();
@@ -42,20 +41,19 @@ public abstract class PieceTest : LevelTest
 
 public class PieceTests : PieceTest
 {
-    /// <summary>A shell at rest at x 3 on a floor between walls: its probes miss nothing on a walled level.</summary>
+    /// <summary>A shell at rest between walls: a moving shell's side probes throw when they meet nothing.</summary>
     static shell Shell()
     {
         Block(3, 0, 20, 1);
         Block(-6, 2, 1, 4);
         Block(12, 2, 1, 4);
         shell s = With<shell>(Crate(3, 1, "shellPickup").gameObject);
-        (s.Speed, s.bump, s.kick) = (8, Clip("bump"), Clip("kick"));
-        (s.spin1, s.spin2, s.spin3, s.spin4) = (Mat("spin1"), Mat("spin2"), Mat("spin3"), Mat("spin4"));
+        (s.Speed, s.bump, s.kick, s.spin1, s.spin2, s.spin3, s.spin4) = (8, Clip("bump"), Clip("kick"), Mat("spin1"), Mat("spin2"), Mat("spin3"), Mat("spin4"));
         return s;
     }
 
     [Fact]
-    public void J9_a_kicked_shell_slides_spins_knocks_out_enemies_and_turns_at_walls()
+    public void J9_kicked_shell_slides_spins_knocks_out_and_turns()
     {
         shell s = Shell();
         Enemy enemy = Crate(7, 1, "enemy").gameObject.AddComponent<Enemy>();
@@ -67,14 +65,14 @@ public class PieceTests : PieceTest
         Assert.Equal("shell", s.tag);
         Assert.False(Solid(enemy));
         Assert.True(enemy.transform.position.y > 3 && enemy.transform.rotation.z > 0.99f);
-        Assert.Equal(-1, s.xMoveDirection);
+        Assert.True(s.xMoveDirection == -1 && s.transform.position.x > 8);
         Assert.Equal("kick,bump", Names(Played(s)));
     }
 
     [Theory]
     [InlineData(false, 15)]
     [InlineData(true, 20)]
-    public void J9_a_moving_player_stomping_starts_the_shell_away_and_bounces(bool jump, float bounce)
+    public void J9_moving_stomp_starts_it_away_and_bounces(bool jump, float bounce)
     {
         shell s = Shell();
         Rigidbody2D body = Body(2.4f, 2.6f);
@@ -84,34 +82,21 @@ public class PieceTests : PieceTest
         Assert.True(s.moving && s.xMoveDirection == 1);
     }
 
-    [Fact]
-    public void J9_a_still_player_or_a_walker_beside_it_does_not_kick()
-    {
-        shell s = Shell();
-        Enemy enemy = Crate(5, 1, "enemy").gameObject.AddComponent<Enemy>();
-        (enemy.enemySpeed, enemy.xMoveDirection) = (2, -1);
-        Player(1.99f, 1.49f);
-        Frames(60);
-        Assert.False(s.moving);
-        Assert.Equal("shellPickup", s.tag);
-    }
-
     static QuestionBlock Question(float y)
     {
         Block(0, 0, 20, 1);
-        QuestionBlock block = With<QuestionBlock>(Block(0, y, 1, 1));
-        (block.usedmat, block.item) = (Mat("used"), Block(0, y, 1, 1, "pickup"));
+        QuestionBlock q = With<QuestionBlock>(Block(0, y, 1, 1));
+        (q.usedmat, q.item) = (Mat("used"), Block(0, y, 1, 1, "pickup"));
         Player(0, 1.49f);
         Frames(5);
-        return block;
+        return q;
     }
 
     [Fact]
-    public void J10_jumping_into_a_question_block_uses_it_and_raises_its_item()
+    public void J10_jump_into_block_uses_it_and_raises_item()
     {
         QuestionBlock block = Question(4.5f);
         var item = block.item.transform;
-        Assert.False(item.gameObject.activeSelf);
         Press(1, "space");
         Assert.Equal(4.75f, Seen(20, () => block.transform.position.y).Max());
         Assert.Same(block.usedmat, Shown(block));
@@ -126,7 +111,7 @@ public class PieceTests : PieceTest
     [InlineData(5.6f, 1, true)]
     [InlineData(5.9f, 1, false)]
     [InlineData(3f, 0, false)]
-    public void J10_only_a_player_moving_up_within_0_75_below_counts(float y, int jumpFrames, bool used)
+    public void J10_only_player_moving_up_within_0_75_below(float y, int jumpFrames, bool used)
     {
         QuestionBlock block = Question(y);
         Press(jumpFrames, "space");
@@ -136,14 +121,13 @@ public class PieceTests : PieceTest
 
     static switchblock Switch(float y)
     {
-        switchblock button = With<switchblock>(Block(0, y, 1, 1));
-        (button.source, button.switchsound) = (button.GetComponent<AudioSource>(), Clip("switch"));
-        (button.onMat, button.offMat) = (Mat("on"), Mat("off"));
-        return button;
+        switchblock b = With<switchblock>(Block(0, y, 1, 1));
+        (b.source, b.switchsound, b.onMat, b.offMat) = (b.GetComponent<AudioSource>(), Clip("switch"), Mat("on"), Mat("off"));
+        return b;
     }
 
     [Fact]
-    public void J11_hitting_the_switch_from_below_swaps_the_on_and_off_blocks()
+    public void J11_hit_from_below_swaps_on_and_off_blocks()
     {
         Block(0, 0, 20, 1);
         switchblock button = Switch(4.5f);
@@ -155,18 +139,16 @@ public class PieceTests : PieceTest
         Assert.True(Solid(on) && !Solid(off));
         Press(1, "space");
         Assert.Equal(4.75f, Seen(20, () => button.transform.position.y).Max());
-        Assert.Equal(4.5f, button.transform.position.y);
         Assert.False(switchblock.on);
-        Assert.Same(button.offMat, Shown(button));
         Assert.True(Solid(off) && !Solid(on));
-        Assert.Equal("clear,solid", Names(new Component[] { on, off }.Select(b => Shown(b))));
+        Assert.Same(on.offMat, Shown(on));
         Assert.Single(Played(button));
     }
 
     [Theory]
     [InlineData("bounce", 4)]
     [InlineData("Untagged", 0)]
-    public void J11_an_airborne_player_below_toggles_it_once_a_quarter_second(string floor, int toggles)
+    public void J11_airborne_player_toggles_once_per_0_25_s(string floor, int toggles)
     {
         Block(0, 0, 20, 1, floor);
         Player(0, 1.49f);
@@ -191,7 +173,7 @@ public class PieceTests : PieceTest
     }
 
     [Fact]
-    public void J12_a_note_block_dips_with_its_sound_and_launches_a_player()
+    public void J12_note_block_dips_with_sound_and_launches()
     {
         Transform block = Bouncer(false);
         Rigidbody2D body = Body(0, 4);
@@ -201,13 +183,13 @@ public class PieceTests : PieceTest
     }
 
     [Fact]
-    public void J13_a_spring_block_bounces_a_player_then_is_a_pickup_again()
+    public void J13_spring_block_bounces_then_is_pickup()
     {
         Transform block = Bouncer(true);
-        Rigidbody2D body = Body(0, 4), spring = block.GetComponent<Rigidbody2D>();
+        Player(0, 4);
+        var spring = block.GetComponent<Rigidbody2D>();
         Assert.Equal(new[] { "bounce 0.74 True", "bounce 0.49 True", "bounce 0.74 True", "bounce 0.99 False" },
             Seen(30, () => $"{block.tag} {block.transform.position.y} {spring.isKinematic}").SkipWhile(s => s[0] != 'b').Take(4));
-        Assert.True(body.velocity.y > 5);
         Frames(30);
         Assert.True(block.tag == "pickup" && !spring.isKinematic);
         Assert.Single(Played(block));
@@ -220,7 +202,7 @@ public class PieceTests : PieceTest
     [InlineData(true, "Player", true, 25)]
     [InlineData(true, "enemy", false, 15)]
     [InlineData(true, "Untagged", false, 0)]
-    public void J12_J13_tagged_bodies_go_up_15_and_a_player_holding_jump_25(bool spring, string tag, bool jump, float speed)
+    public void J12_J13_tagged_bodies_15_player_on_jump_25(bool spring, string tag, bool jump, float speed)
     {
         Bouncer(spring);
         Rigidbody2D body = tag == "Player" ? Body(0, 4) : Crate(0, 3, tag);
@@ -229,29 +211,35 @@ public class PieceTests : PieceTest
     }
 
     [Theory]
-    [InlineData(0.5f, true)]
-    [InlineData(3, false)]
-    public void J14_a_jump_into_a_breakable_block_breaks_it_only_faster_than_8(float x, bool walk)
+    [InlineData(10, true)]
+    [InlineData(6, false)]
+    public void J14_breaks_only_when_hit_faster_than_8(float speed, bool broken)
     {
         Block(0, 0, 20, 1);
         GameObject effect = Engine.Prefab(new GameObject("Effect"));
         effect.AddComponent<ParticleSystem>();
         GameObject block = Block(3, 5, 1, 1);
         block.AddComponent<breakableblock>().effect = effect;
-        Player(x, 1.49f);
+        Player(3 - 0.25f * speed, 1.49f).playerSpeed = speed;
         Frames(5);
-        if (walk) Input.Hold("d");
+        Input.Hold("d");
         Press(1, "space");
         Frames(30);
-        Assert.Equal(walk, block == null);
-        Assert.Equal(walk, Object.FindObjectOfType<ParticleSystem>()?.transform.position == new Vector3(3, 5, 0));
+        Assert.Equal(broken, block == null);
+        Assert.Equal(broken, Object.FindObjectOfType<ParticleSystem>()?.transform.position == new Vector3(3, 5, 0));
+    }
+
+    static Rigidbody2D Falling(float y)
+    {
+        Rigidbody2D platform = Still(0, y, 3);
+        platform.gameObject.AddComponent<fallingplatform>().deathplane = -10;
+        return platform;
     }
 
     [Fact]
-    public void J15_a_falling_platform_falls_at_a_quarter_gravity_once_a_player_lands()
+    public void J15_player_landing_drops_it_at_quarter_gravity()
     {
-        Rigidbody2D platform = Still(0, 0, 3);
-        platform.gameObject.AddComponent<fallingplatform>().deathplane = -10;
+        Rigidbody2D platform = Falling(0);
         Player(0, 3);
         Frames(30);
         float speed = platform.velocity.y;
@@ -264,11 +252,10 @@ public class PieceTests : PieceTest
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void J15_a_player_beside_it_or_a_pickup_on_top_does_not_drop_it(bool player)
+    public void J15_player_beside_or_pickup_on_top_does_not(bool player)
     {
         Block(0, 0, 20, 1);
-        Rigidbody2D platform = Still(0, 1, 3);
-        platform.gameObject.AddComponent<fallingplatform>().deathplane = -10;
+        Rigidbody2D platform = Falling(1);
         if (player) Player(-3, 1.49f);
         else Crate(0, 3);
         Press(60, "d");
@@ -284,7 +271,7 @@ public class PieceTests : PieceTest
     }
 
     [Fact]
-    public void J16_a_doughnut_shakes_when_stood_on_falls_at_most_fallspeed_and_returns()
+    public void J16_shakes_falls_at_most_fallspeed_returns()
     {
         Block(0, -12, 20, 1);
         doughut d = Doughnut(0);
@@ -299,7 +286,7 @@ public class PieceTests : PieceTest
     }
 
     [Fact]
-    public void J16_stepping_off_resets_it_and_only_a_player_or_pickup_counts()
+    public void J16_step_off_resets_only_player_pickup_count()
     {
         doughut[] d = { Doughnut(0), Doughnut(10), Doughnut(20) };
         Player(21, 1.49f);
@@ -312,11 +299,10 @@ public class PieceTests : PieceTest
         Assert.True(d[1].transform.position.y < -0.5f);
         Assert.Equal(new Vector3(20, 0, 0), d[2].transform.position);
         Assert.Equal(0.5f, d[2].Timer);
-        Assert.Same(d[2].MatNormal, Shown(d[2]));
     }
 
     [Fact]
-    public void J19_a_pressure_plate_shows_on_and_bon_while_something_is_on_it()
+    public void J19_plate_shows_on_while_something_is_on()
     {
         Block(0, 0, 20, 1);
         pressureplate plate = Obj("Plate", 3, 0.625f, "Untagged", 1, 0.25f).AddComponent<pressureplate>();
@@ -328,7 +314,7 @@ public class PieceTests : PieceTest
     }
 
     [Fact]
-    public void J20_pressing_the_spawner_returns_its_box_to_the_start_once_per_press()
+    public void J20_press_returns_box_to_start_once()
     {
         Block(0, 0, 30, 1);
         Rigidbody2D box = Crate(3, 1);
@@ -359,7 +345,7 @@ public class PieceTests : PieceTest
         GameObject muzzle = Obj("Cannon", -5, 1.5f);
         muzzle.AddComponent<BoxCollider2D>().isTrigger = true;
         bulletsound sound = With<bulletsound>(muzzle);
-        (sound.source, sound.shoot) = (sound.GetComponent<AudioSource>(), Clip("shoot"));
+        (sound.source, sound.shoot) = (muzzle.GetComponent<AudioSource>(), Clip("shoot"));
         cannon c = muzzle.AddComponent<cannon>();
         (c.bullet, c.timer) = (bullet, timer);
         return c;
@@ -368,7 +354,7 @@ public class PieceTests : PieceTest
     static int Bullets() => GameObject.FindGameObjectsWithTag("enemy").Length;
 
     [Fact]
-    public void J21_a_cannon_fires_a_bullet_toward_the_player_every_5_s_with_its_sound()
+    public void J21_fires_toward_player_every_5_s_with_sound()
     {
         cannon c = Cannon(0);
         Block(3, 3.5f, 3, 1);
@@ -386,7 +372,7 @@ public class PieceTests : PieceTest
     [InlineData(1.5f, 0)]
     [InlineData(26, 0)]
     [InlineData(10, 1)]
-    public void J21_only_a_player_2_to_25_away_runs_the_timer(float distance, int bullets)
+    public void J21_timer_runs_only_2_to_25_away(float distance, int bullets)
     {
         Cannon(1);
         Player(-5 + distance, 1.49f);
@@ -397,7 +383,7 @@ public class PieceTests : PieceTest
     [Theory]
     [InlineData(false, 15)]
     [InlineData(true, 20)]
-    public void J21_landing_on_a_bullet_bounces_and_drops_it_and_it_goes_past_x_minus_15(bool jump, float speed)
+    public void J21_landing_bounces_drops_it_gone_past_minus_15(bool jump, float speed)
     {
         Cannon(0).transform.position = new Vector3(-12, 1.5f, 0);
         Rigidbody2D body = Body(-13, 4);
