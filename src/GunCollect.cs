@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Logs when it touches an object tagged "Gun", and never sets Gun.
+/// Logs and sets Gun when it touches an object tagged "Gun".
 /// </summary>
 public class GunCollect : MonoBehaviour
 {
@@ -25,6 +25,7 @@ public class GunCollect : MonoBehaviour
         if(coll.gameObject.tag == "Gun")
         {
             Debug.Log("Gun Collect");
+            Gun = true;
         }
     }
 }
