@@ -18,9 +18,9 @@ public class WaggonWheel : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D coll)
     {
-        // Hitting "Ouch" or "Enemy" turns off the car's collider and sets its gravity to 0.75, so
+        // Hitting "Ouch" or "enemy" turns off the car's collider and sets its gravity to 0.75, so
         // it drops through.
-        if (coll.gameObject.tag == "Ouch" || coll.gameObject.tag == "Enemy")
+        if (coll.gameObject.tag == "Ouch" || coll.gameObject.tag == "enemy")
         {
             car.GetComponent<BoxCollider2D>().enabled = false;
             car.GetComponent<Rigidbody2D>().gravityScale = 0.75f;

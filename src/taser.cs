@@ -29,8 +29,8 @@ public class taser : MonoBehaviour
 
         if (timer <= 0)
         {
-            // The upper bound is exclusive, giving 0 to 3. Frame 0 keeps the current material.
-            frame = Random.Range(0, 4);
+            // The upper bound is exclusive, giving 0 to 4. Frame 0 keeps the current material.
+            frame = Random.Range(0, 5);
             timer = 0.05f;
         }
 
