@@ -5,7 +5,7 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum KeyCode { Space, Return, Escape, LeftShift }
-    public enum CursorLockMode { None, Locked }
+    public enum CursorLockMode { None }
 
     public static class Input
     {

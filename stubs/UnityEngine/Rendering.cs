@@ -33,7 +33,6 @@ namespace UnityEngine
 
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
         public void SetPositions(Vector3[] newPositions) => positions = newPositions.ToList();
-        public Vector3 GetPosition(int index) => positions[index];
     }
 
     public class TextMesh : Component
