@@ -65,7 +65,7 @@ namespace UnityEngine
             else resumeAt = Time.elapsed + (routine.Current is WaitForSeconds wait ? wait.seconds : 0);
         }
 
-        internal bool Due => method != null ? Time.elapsed + 1e-5 >= resumeAt : frame < Engine.frame && Time.elapsed + 1e-5 >= resumeAt;
+        internal bool Due => (method != null || frame < Engine.frame) && Time.elapsed + 1e-5 >= resumeAt;
     }
 
     public class WaitForSeconds
