@@ -71,8 +71,9 @@ public class PlayerController : MonoBehaviour {
 		}
 
         
-        // Falling while off the ground ends the jump, so jumping cannot restart mid-air.
-        if (GetComponent<Rigidbody2D>().velocity.y < -0.1f && !isGrounded)
+        // Falling along the player's own up (the sign of its Y scale) while off the ground ends
+        // the jump, so jumping cannot restart mid-air.
+        if (GetComponent<Rigidbody2D>().velocity.y * Mathf.Sign(transform.localScale.y) < -0.1f && !isGrounded)
         {
             stopJumping = true;
         }

@@ -22,15 +22,15 @@ public class PlayerTests : LevelTest
         Frames(30);
 
         float ground = player.transform.position.y;
-        float Peak(int held)
+        float Peak(int held, float up = 1)
         {
-            float top = ground;
+            float start = player.transform.position.y, top = 0;
             Input.Hold("space");
             for (int i = 0; i < 90; i++)
             {
                 if (i == held) Input.Release("space");
                 Frames(1);
-                top = System.Math.Max(top, player.transform.position.y);
+                top = System.Math.Max(top, up * (player.transform.position.y - start));
             }
             return top;
         }
@@ -39,8 +39,19 @@ public class PlayerTests : LevelTest
         Assert.True(player.isGrounded);
         Assert.Equal(ground, player.transform.position.y, 2);
         float held = Peak(60);
-        Assert.True(tapped > ground + 1);
+        Assert.True(tapped > 1);
         Assert.True(held > tapped + 1);
+
+        // Upside down under a ceiling, with gravity up, a held jump also goes further than a tap.
+        Block(0, 12, 60, 1);
+        player.transform.position = new Vector3(0, 10.4f, 0);
+        player.transform.localScale = new Vector3(player.transform.localScale.x, -2, 1);
+        Physics2D.gravity = new Vector2(0, 9.81f);
+        Frames(30);
+        Assert.True(player.isGrounded);
+        tapped = Peak(1, -1);
+        Assert.True(tapped > 1);
+        Assert.True(Peak(60, -1) > tapped + 1);
     }
 
     [Fact]

@@ -197,6 +197,7 @@ namespace UnityEngine
         public const float Deg2Rad = PI / 180;
 
         public static float Abs(float f) => Math.Abs(f);
+        public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
