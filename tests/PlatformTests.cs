@@ -147,6 +147,9 @@ public class PlatformTests : PieceTest
         go.AddComponent<BoxCollider2D>().isTrigger = true;
         gravitywell well = With<gravitywell>(go);
         (well.GetComponent<Renderer>().material, well.newgravity) = (Mat("well"), new Vector2(0, 1));
+        // A second well given the same material keeps its own tiling and scroll.
+        gravitywell other = With<gravitywell>(Block(-20, 20, 4, 6));
+        other.GetComponent<Renderer>().material = Shown(well);
         Crate(8, 3);
         PlayerController player = Player(3, 1.49f);
         player.gameObject.AddComponent<playergravchange>();
@@ -155,6 +158,7 @@ public class PlatformTests : PieceTest
         Material texture = Shown(well);
         Assert.Equal(new Vector2(4, 5), texture.mainTextureScale);
         Assert.Equal(-0.0625f * 6, texture.mainTextureOffset.y, 4);
+        Assert.True(Shown(other).mainTextureScale == new Vector2(4, 6) && Shown(other).mainTextureOffset == texture.mainTextureOffset);
         Assert.True(Vector3.Scale(go.GetComponent<BoxCollider2D>().size, new Vector3(4, 5)) == new Vector3(3.9f, 4.9f));
         Frames(24);
         Assert.Equal(new Vector2(0, 19.62f), Physics2D.gravity);

@@ -14,7 +14,20 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public Material material;
+        Material shared;
+
+        /// <summary>Reading it gives this renderer its own copy of a material another renderer in the scene holds.</summary>
+        public Material material
+        {
+            get
+            {
+                if (shared != null && Engine.objects.Where(go => go.InScene).SelectMany(go => go.components)
+                        .OfType<Renderer>().Any(r => r != this && r.shared == shared))
+                    shared = new Material(shared.name) { mainTextureOffset = shared.mainTextureOffset, mainTextureScale = shared.mainTextureScale };
+                return shared;
+            }
+            set => shared = value;
+        }
         public bool enabled = true;
     }
 
