@@ -1,9 +1,11 @@
 // The start: does the engine's part for one small level. It builds the level from the game's own
-// scripts, then reads the keys held in each frame from standard input, one line a frame (such as
-// "d space"), steps one 1/60 s frame a line, and prints the player's position and ground state.
+// scripts each time the scene loads (at the start and on every reload), then reads the keys held in
+// each frame from standard input, one line a frame (such as "d space"), steps one 1/60 s frame a
+// line, and prints the position and ground state of the current scene's player.
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 static class Program
 {
@@ -18,7 +20,7 @@ static class Program
 
     static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 1000), 1, 1000, false);
 
-    static void Main()
+    static void BuildLevel()
     {
         Box("Ground", 10, 0, 40, 1);
 
@@ -64,6 +66,13 @@ static class Program
         QuestionBlock question = block.AddComponent<QuestionBlock>();
         question.usedmat = new Material("used");
         question.item = Box("Mushroom", 13.5f, 6.5f, 1, 1, "pickup");
+    }
+
+    static void Main()
+    {
+        // The level is loaded at the end of the first frame, as the engine loads a scene.
+        SceneManager.sceneLoaded += (scene, mode) => BuildLevel();
+        SceneManager.LoadScene("Level");
 
         int frame = 0;
         for (string line; (line = Console.ReadLine()) != null;)
@@ -73,7 +82,8 @@ static class Program
                 if (keys.Contains(key == "left shift" ? "shift" : key)) Input.Hold(key);
                 else Input.Release(key);
             Engine.Step(1f / 60);
-            Console.WriteLine($"frame {++frame}: player {player.transform.position} grounded {controller.isGrounded}");
+            GameObject player = GameObject.FindGameObjectWithTag("Player");
+            Console.WriteLine($"frame {++frame}: player {player.transform.position} grounded {player.GetComponent<PlayerController>().isGrounded}");
         }
     }
 }
