@@ -41,7 +41,7 @@ public class Platformstick : MonoBehaviour {
                 
                 // The player is reparented only when not already a child, so riding does not
                 // restart.
-                if (other.transform.tag != "Player" || (other.transform.tag == "Player" && transform.parent != other.transform ))
+                if (other.transform.tag != "Player" || (other.transform.tag == "Player" && other.transform.parent != transform ))
                 {
                     other.transform.parent = transform;
                 }

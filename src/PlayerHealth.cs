@@ -14,6 +14,7 @@ public class PlayerHealth : MonoBehaviour {
     public AudioSource Source; // Used to play audio commonly used to theme the level
     public bool dying = false;
     public int PClones;
+    bool paused; // the time scale of 0 holds the source paused, so its silence is no clip's end
 
 
 
@@ -47,8 +48,9 @@ public class PlayerHealth : MonoBehaviour {
             dying = true; //only allows sound to play once
             GetComponent<PlayerController>().enabled = false;//disable the player to disallow them from moving while playing the death sound
         }
-        // The reload waits for the non-looping hurt clip to end, so the whole sound plays first.
-        if (Source.isPlaying == false && dying == true) //if the source sound is not playing and the player is dying
+        // The reload waits for the non-looping hurt clip to end, so the whole sound plays first; a
+        // pause is no end.
+        if (Source.isPlaying == false && dying == true && paused == false) //if the source sound is not playing and the player is dying
          
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name); //reloads the level the player is on
@@ -60,6 +62,7 @@ public class PlayerHealth : MonoBehaviour {
             if (gameObject.transform.position.y < Plane) // and has fallen far
             {
                 Destroy(gameObject); //destroy the spawned player clones
+                gameObject.tag = "Untagged"; // the destroy waits for the frame's end: players after this one no longer count it
             }
         }
 
@@ -68,11 +71,13 @@ public class PlayerHealth : MonoBehaviour {
         if (Time.timeScale == 0)
         {
             Source.Pause();
+            paused = true;
         }
 
         if (Time.timeScale == 1 && Source.isPlaying == false)
         {
             Source.Play();
+            paused = false;
         }
 
     }
@@ -127,10 +132,10 @@ void OnTriggerEnter2D(Collider2D coll) //trigger script for when its a sensor in
 
             GetComponent<BoxCollider2D>().enabled = false;
             GetComponent<Rigidbody2D>().velocity = new Vector2(0, 15);
-            Source.clip = Hurt; //plays the player death sound
-            Source.loop = false; //no looping death sound
             if (PClones == 1)
             {
+                Source.clip = Hurt; //plays the player death sound
+                Source.loop = false; //no looping death sound
                 Source.Play(); //play the sound
                 dying = true; //only allows sound to play once
                 GetComponent<PlayerController>().enabled = false;//disable the player to disallow them from moving while playing the death sound

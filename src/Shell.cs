@@ -59,9 +59,9 @@ public class shell : MonoBehaviour
 
         // The tag only switches to "shell" once no player is within 0.55 on either side, so the
         // kicker is not hit by the shell it just launched.
-        if (moving == true && hitrinv1.distance > 0.55f || moving == true && hitrinv1.collider.tag != "Player")
+        if (moving == true && hitrinv1.distance > 0.55f || moving == true && (!hitrinv1.collider || hitrinv1.collider.tag != "Player"))
         {
-            if (moving == true && hitrinv0.distance > 0.55f || moving == true && hitrinv0.collider.tag != "Player")
+            if (moving == true && hitrinv0.distance > 0.55f || moving == true && (!hitrinv0.collider || hitrinv0.collider.tag != "Player"))
             {
                 gameObject.transform.tag = "shell";
             }

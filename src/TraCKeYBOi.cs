@@ -71,7 +71,9 @@ public class TraCKeYBOi : MonoBehaviour
                         }
                         else if (Backwards)
                         {
+                            // Reversing starts from the final node, retracing the last segment.
                             GoingBackwards = true;
+                            index += 1;
                         }
                         else
                         {
@@ -105,11 +107,11 @@ public class TraCKeYBOi : MonoBehaviour
                     }
                     else
                     {
-                        // Wrap segment from node Length - 2 back to node 0.
-                        Original = Nodes[Nodes.Length - 2].transform.position;
+                        // Wrap segment from the final node back to node 0.
+                        Original = Nodes[Nodes.Length - 1].transform.position;
 
                         DistanceToGo = Vector2.Distance(Original, Nodes[0].transform.position);
-                        Direction = (Nodes[0].transform.position - Nodes[Nodes.Length - 2].transform.position).normalized;
+                        Direction = (Nodes[0].transform.position - Nodes[Nodes.Length - 1].transform.position).normalized;
                     }
                     IsGoing = true;
                     DistanceGone = 0;

@@ -8,9 +8,8 @@ public class Waggon : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Vertical input spins the body. Scaling by deltaTime makes the spin rate depend on frame
-        // rate.
+        // Vertical input spins the body at rSpeed degrees a second.
         moveX = Input.GetAxis("Vertical");
-        gameObject.GetComponent<Rigidbody2D>().angularVelocity = moveX * rSpeed * Time.deltaTime;
+        gameObject.GetComponent<Rigidbody2D>().angularVelocity = moveX * rSpeed;
     }
 }

@@ -43,6 +43,7 @@ public class checkpoint : MonoBehaviour {
                 // Each step lasts 0.05 s, so reaching frame 8 takes about 0.4 s.
                 timer = .05f;
                 frame++;
+                if (frame == 1) source.PlayOneShot(flick); // once, as the step to frame 1 is taken
             }
             // Frame 2 sets no material, so the previous ungot material stays visible.
             if (frame == 0)
@@ -52,7 +53,6 @@ public class checkpoint : MonoBehaviour {
             if(frame == 1)
             {
                 this.GetComponent<MeshRenderer>().material = ungot;
-                source.PlayOneShot(flick);
             }
             if (frame == 3)
             {

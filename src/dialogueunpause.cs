@@ -8,7 +8,7 @@ public class dialogueunpause : MonoBehaviour {
     /// <summary>
     /// Resumes a paused source when this object becomes active.
     /// </summary>
-    void Start()
+    void OnEnable()
     {
 		source.UnPause();
     }

@@ -42,7 +42,7 @@ public class dronebossexpand : MonoBehaviour
         }
         if (transform.localPosition.y == 0)
         {
-            if (particle2.GetComponent<ParticleSystem>().isPlaying)
+            if (particle1.GetComponent<ParticleSystem>().isPlaying)
             { 
                 particle1.GetComponent<ParticleSystem>().Stop();
             }

@@ -64,7 +64,7 @@ public class physGun : MonoBehaviour
 				if (Input.GetMouseButtonDown(1))
 				{
 					((Component)lineStart).gameObject.GetComponentInChildren<ParticleSystem>().Play();
-					body.AddForce(obj.transform.position + ((Component)((Component)this).GetComponentInChildren<Camera>()).transform.forward * launchForce * (body.mass / 0.2f));
+					body.AddForce(((Component)((Component)this).GetComponentInChildren<Camera>()).transform.forward * launchForce * (body.mass / 0.2f));
 				}
 				obj = null;
 				return;

@@ -64,7 +64,11 @@ public class FlowTests : LevelTest
         Frames(40);
         Assert.Equal(1, Count(health.Source, health.Hurt));
         Assert.Equal(1, loads);
-        Frames(30);
+        Time.timeScale = 0;
+        Frames(60);
+        Assert.Equal(1, loads);
+        Time.timeScale = 1;
+        Frames(70);
         Assert.Equal(2, loads);
         Assert.True(first == null && p != null);
     }
@@ -114,10 +118,10 @@ public class FlowTests : LevelTest
     public void Clones_below_Plane_just_go_the_last_player_dies_and_playercheck_reloads_when_none_is_left()
     {
         PlayerController b = null;
-        Level("L", () => { Block(0, 0, 4, 1); p = Player(0, 1.6f); b = Player(10, 1.6f); });
-        PlayerHealth health = p.GetComponent<PlayerHealth>();
-        Frames(90);
-        Assert.True(b == null);
+        Level("L", () => { Block(0, 0, 4, 1); Trigger("Acid", 10, -5, "Ouch"); p = Player(0, 1.6f); b = Player(10, 1.6f); });
+        PlayerHealth health = p.GetComponent<PlayerHealth>(), clone = b.GetComponent<PlayerHealth>();
+        Frames(150);
+        Assert.True(b == null && clone.Source.clip == clone.Music);
         Assert.False(health.dying);
         Press(20, "d");
         Frames(80);
@@ -129,6 +133,10 @@ public class FlowTests : LevelTest
 
         Level("Two", () => { Obj("Check").AddComponent<playercheck>(); Player(0, 5); Player(3, 5); });
         Frames(90);
+        GameObject last = GameObject.FindGameObjectsWithTag("Player").Single();
+        Assert.True(last.GetComponent<PlayerHealth>().dying && loads == 3);
+        Object.Destroy(last);
+        Frames(2);
         Assert.Equal(4, loads);
     }
 

@@ -41,12 +41,12 @@ public abstract class PieceTest : LevelTest
 
 public class PieceTests : PieceTest
 {
-    /// <summary>A shell at rest between walls: a moving shell's side probes throw when they meet nothing.</summary>
-    static shell Shell()
+    /// <summary>A shell at rest, between walls unless they are left out.</summary>
+    static shell Shell(bool walls = true)
     {
         Block(3, 0, 20, 1);
-        Block(-6, 2, 1, 4);
-        Block(12, 2, 1, 4);
+        if (walls) Block(-6, 2, 1, 4);
+        if (walls) Block(12, 2, 1, 4);
         shell s = With<shell>(Crate(3, 1, "shellPickup").gameObject);
         (s.Speed, s.bump, s.kick, s.spin1, s.spin2, s.spin3, s.spin4) = (8, Clip("bump"), Clip("kick"), Mat("spin1"), Mat("spin2"), Mat("spin3"), Mat("spin4"));
         return s;
@@ -67,6 +67,17 @@ public class PieceTests : PieceTest
         Assert.True(enemy.transform.position.y > 3 && enemy.transform.rotation.z > 0.99f);
         Assert.True(s.xMoveDirection == -1 && s.transform.position.x > 8);
         Assert.Equal("kick,bump", Names(Played(s)));
+    }
+
+    [Fact]
+    public void J9_a_kicked_shell_with_nothing_on_one_side_still_turns_shell()
+    {
+        shell s = Shell(false);
+        Player(0, 1.6f);
+        Frames(10);
+        Press(20, "d");
+        Frames(20);
+        Assert.True(s.moving && s.tag == "shell");
     }
 
     [Theory]

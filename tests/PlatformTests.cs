@@ -88,7 +88,7 @@ public class PlatformTests : PieceTest
     {
         Platformstick platform = Tracked(false, false);
         PlayerController player = Player(0, 3);
-        Assert.Equal("0 1,1 1,2 1,3 1,4 1,4 2,4 3,3 3,2 3,1 3,0 3,0 1,1 1", Path(platform.transform, 180));
+        Assert.Equal("0 1,1 1,2 1,3 1,4 1,4 2,4 3,3 3,3 2,2 2,1 2,1 1,0 1", Path(platform.transform, 180));
         Assert.Same(platform.transform, player.transform.parent);
         Assert.Equal(platform.transform.position.x, player.transform.position.x, 3);
         var source = platform.GetComponent<AudioSource>();
@@ -96,7 +96,7 @@ public class PlatformTests : PieceTest
     }
 
     [Theory]
-    [InlineData(false, "0 1,1 1,2 1,3 1,4 1,4 2,4 3,4 1,3 1,2 1,1 1,0 1,1 1")]
+    [InlineData(false, "0 1,1 1,2 1,3 1,4 1,4 2,4 3,4 2,4 1,3 1,2 1,1 1")]
     [InlineData(true, "0 1,1 1,2 1,3 1,4 1,4 2,4 3,4 4,4 3,4 2,4 1,4 0,4 -1")]
     public void J17_backwards_returns_fall_drops_silently(bool fall, string path)
     {

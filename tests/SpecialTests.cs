@@ -212,7 +212,7 @@ public class SpecialTests : LevelTest
         (wreck.fwheel, wreck.bwheel, wreck.explode) = (front.gameObject, back.gameObject, boom);
         Frames(30);
         Press(1, "w", "d");
-        Assert.True(Mathf.Abs(body.angularVelocity - 10) < 1e-3f && front.angularVelocity == 300);
+        Assert.True(body.angularVelocity == 600 && front.angularVelocity == 300);
         Crate(6, 1, "enemy").velocity = new Vector2(-5, 0);
         for (int i = 0; i < 90 && !boom.activeSelf; i++) Frames(1);
         Assert.False(shell.enabled || front.GetComponent<HingeJoint2D>().enabled);

@@ -46,6 +46,8 @@ public class ThreeDTests : LevelTest
     public void Gun_hold_limits_and_launch()
     {
         var (gun, crate) = Gun();
+        gun.transform.position = new Vector3(600, 0, 0);
+        crate.transform.position = new Vector3(600, 0, 5);
         gun.retract = 3;
         Input.Hold("mouse 0");
         Frames(1);
@@ -57,7 +59,7 @@ public class ThreeDTests : LevelTest
         Frames(60);
         Assert.Equal(1.5f, gun.distance);
         Press(2, "mouse 1");
-        Assert.True(gun.GetComponentInChildren<ParticleSystem>().isPlaying && crate.useGravity && crate.velocity.z > 20);
+        Assert.True(gun.GetComponentInChildren<ParticleSystem>().isPlaying && crate.useGravity && crate.velocity.z > 20 && Mathf.Abs(crate.velocity.x) < 1);
     }
 
     static EnemyAI Hunt()

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool awoken, started, enableSent;
 
         public static void print(object message) => Debug.Log(message);
 

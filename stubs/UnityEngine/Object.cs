@@ -85,20 +85,37 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             activeSelfValue = value;
+            if (!value) Disable();
             Awake();
         }
 
-        /// <summary>Sends Awake to the behaviours of this tree that have not had it, once it is active.</summary>
+        /// <summary>
+        /// Sends Awake to the behaviours of this tree that have not had it, once it is active, then
+        /// OnEnable to the enabled ones that have not had it since they were last deactivated.
+        /// </summary>
         internal void Awake()
         {
             if (!activeInHierarchy || !InScene) return;
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            {
                 if (!behaviour.awoken)
                 {
                     behaviour.awoken = true;
                     Engine.Send(behaviour, "Awake", null);
                 }
+                if (behaviour.enabled && !behaviour.enableSent)
+                {
+                    behaviour.enableSent = true;
+                    Engine.Send(behaviour, "OnEnable", null);
+                }
+            }
             foreach (Transform child in transform) child.gameObject.Awake();
+        }
+
+        void Disable()
+        {
+            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>()) behaviour.enableSent = false;
+            foreach (Transform child in transform) child.gameObject.Disable();
         }
 
         public T AddComponent<T>() where T : Component, new()
