@@ -45,8 +45,11 @@ public class PieceTests : PieceTest
     static shell Shell(bool walls = true)
     {
         Block(3, 0, 20, 1);
-        if (walls) Block(-6, 2, 1, 4);
-        if (walls) Block(12, 2, 1, 4);
+        if (walls)
+        {
+            Block(-6, 2, 1, 4);
+            Block(12, 2, 1, 4);
+        }
         shell s = With<shell>(Crate(3, 1, "shellPickup").gameObject);
         (s.Speed, s.bump, s.kick, s.spin1, s.spin2, s.spin3, s.spin4) = (8, Clip("bump"), Clip("kick"), Mat("spin1"), Mat("spin2"), Mat("spin3"), Mat("spin4"));
         return s;
