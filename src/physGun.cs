@@ -31,31 +31,31 @@ public class physGun : MonoBehaviour
 
 	private void Start()
 	{
-		((Behaviour)VMCam).enabled = false;
-		((Behaviour)VMCam).enabled = true;
+		VMCam.enabled = false;
+		VMCam.enabled = true;
 	}
 
 	private void Update()
 	{
 		if (holdingObject)
 		{
-			Rigidbody body = ((Component)obj.transform).gameObject.GetComponent<Rigidbody>();
-			Vector3 screenPos = RegularCam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, ((Component)this).GetComponentInChildren<Camera>().nearClipPlane + distance));
+			Rigidbody body = obj.GetComponent<Rigidbody>();
+			Vector3 screenPos = RegularCam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, GetComponentInChildren<Camera>().nearClipPlane + distance));
 			Vector3 startPos = new Vector3(lineStart.position.x, lineStart.position.y, lineStart.position.z);
 			if (didonceyes)
 			{
-				((Renderer)((Component)this).GetComponentInChildren<LineRenderer>()).enabled = holdingObject;
+				GetComponentInChildren<LineRenderer>().enabled = holdingObject;
 			}
 			didonceyes = true;
-			((Renderer)((Component)this).GetComponentInChildren<LineRenderer>()).enabled = holdingObject;
-			LineRenderer line = ((Component)this).GetComponentInChildren<LineRenderer>();
-			Vector3[] positions = MakeSmoothCurve(new Vector3[3] { startPos, screenPos, ((Component)body).transform.position }, 15f);
+			GetComponentInChildren<LineRenderer>().enabled = holdingObject;
+			LineRenderer line = GetComponentInChildren<LineRenderer>();
+			Vector3[] positions = MakeSmoothCurve(new Vector3[3] { startPos, screenPos, body.transform.position }, 15f);
 			line.SetPositions(positions);
 			// Releasing the left button or pressing the right button drops the object.
 			if (!Input.GetMouseButton(0) || Input.GetMouseButtonDown(1))
 			{
-				((Renderer)((Component)this).GetComponentInChildren<LineRenderer>()).enabled = false;
-				((Component)this).GetComponentInChildren<LineRenderer>().SetPosition(1, new Vector3(0f, 0f, 0f));
+				GetComponentInChildren<LineRenderer>().enabled = false;
+				GetComponentInChildren<LineRenderer>().SetPosition(1, new Vector3(0f, 0f, 0f));
 				holdingObject = false;
 				body.useGravity = true;
 				// The mass is restored before the launch, so the launch scales with the object's
@@ -63,8 +63,8 @@ public class physGun : MonoBehaviour
 				body.mass = lastMass;
 				if (Input.GetMouseButtonDown(1))
 				{
-					((Component)lineStart).gameObject.GetComponentInChildren<ParticleSystem>().Play();
-					body.AddForce(((Component)((Component)this).GetComponentInChildren<Camera>()).transform.forward * launchForce * (body.mass / 0.2f));
+					lineStart.gameObject.GetComponentInChildren<ParticleSystem>().Play();
+					body.AddForce(GetComponentInChildren<Camera>().transform.forward * launchForce * (body.mass / 0.2f));
 				}
 				obj = null;
 				return;
@@ -81,19 +81,19 @@ public class physGun : MonoBehaviour
 		else
 		{
 			didonceyes = false;
-			Ray ray = ((Component)this).GetComponentInChildren<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0f));
-			((Renderer)((Component)this).GetComponentInChildren<LineRenderer>()).enabled = false;
+			Ray ray = GetComponentInChildren<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0f));
+			GetComponentInChildren<LineRenderer>().enabled = false;
 			RaycastHit hit;
-			if (Physics.Raycast(ray, out hit, 1000f) && ((Component)hit.transform).gameObject.tag == "canPickup" && Input.GetMouseButtonDown(0))
+			if (Physics.Raycast(ray, out hit, 1000f) && hit.transform.gameObject.tag == "canPickup" && Input.GetMouseButtonDown(0))
 			{
-				obj = ((Component)hit.transform).gameObject;
-				Rigidbody hitBody = ((Component)hit.transform).gameObject.GetComponent<Rigidbody>();
+				obj = hit.transform.gameObject;
+				Rigidbody hitBody = hit.transform.gameObject.GetComponent<Rigidbody>();
 				hitBody.useGravity = false;
 				// The original mass is kept here because the held object is set to 0.1 until
 				// release.
 				lastMass = hitBody.mass;
 				hitBody.mass = 0.1f;
-				distance = Vector3.Distance(ray.origin, ((Component)hit.transform).gameObject.transform.position);
+				distance = Vector3.Distance(ray.origin, hit.transform.position);
 				holdingObject = true;
 				// A nonzero retract replaces the distance to the hit point.
 				if (retract != 0f)
@@ -121,7 +121,7 @@ public class physGun : MonoBehaviour
 		float t = 0f;
 		for (int i = 0; i < curvedLength + 1; i++)
 		{
-			t = Mathf.InverseLerp(0f, (float)curvedLength, (float)i);
+			t = Mathf.InverseLerp(0f, curvedLength, i);
 			points = new List<Vector3>(arrayToCurve);
 			// Repeated linear interpolation between neighbours collapses the points to one Bezier
 			// point at t. It begins at the first control point and ends at the last.
