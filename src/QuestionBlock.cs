@@ -25,7 +25,7 @@ void Start () {
 	
 	void Update () {
 
-        RaycastHit2D bing = Physics2D.Raycast((Vector2)gameObject.transform.position, new Vector2(0, -1 ));
+        RaycastHit2D bing = Physics2D.Raycast(gameObject.transform.position, new Vector2(0, -1 ));
 
         if (bing.collider != null && (bing.collider.tag == "Player" && bing.distance < .75f))
             {

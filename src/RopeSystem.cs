@@ -69,10 +69,10 @@ public class RopeSystem : MonoBehaviour {
         Vector3 distance = worldMousePosition-transform.position;
         // Atan2 gives -π to π. Adding 2π maps this to 0 to 2π, e.g. -π/2 becomes 3π/2 (straight
         // down). It is then converted to degrees for the aim rotation.
-        float theta = (float) Mathf.Atan2(distance.y, distance.x); 
+        float theta = Mathf.Atan2(distance.y, distance.x);
         //gets difference between player and mouse position and then grabs the angle of the player and mouse
-        if (theta < 0f) theta += 2 * (float) Mathf.PI;
-        Vector3 aimDirection = Quaternion.Euler(0f, 0f, theta * (180/(float) Mathf.PI)) * Vector2.right;
+        if (theta < 0f) theta += 2 * Mathf.PI;
+        Vector3 aimDirection = Quaternion.Euler(0f, 0f, theta * (180/Mathf.PI)) * Vector2.right;
 
         playerPosition = transform.position; //gets the player's position
 

@@ -77,7 +77,7 @@ public class menucamera : MonoBehaviour {
 
         if(Input.GetMouseButtonDown(0))
         {
-            Vector2 clickPos = (Vector2)cam.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 clickPos = cam.ScreenToWorldPoint(Input.mousePosition);
             // A radius of 0.1 world units picks only colliders right under the cursor.
             Collider2D[] colls = Physics2D.OverlapCircleAll(clickPos, 0.1f);
 
