@@ -25,21 +25,21 @@ public class Enemy : MonoBehaviour
     void Update()
     {
         // A 1 by 0.1 box cast upward from the centre detects a player standing on top.
-        RaycastHit2D hitinfo = Physics2D.BoxCast(new Vector2(transform.position.x, transform.position.y), new Vector2(1f, 0.1f), 0, new Vector2(0, 1));
+        RaycastHit2D hittop = Physics2D.BoxCast(new Vector2(transform.position.x, transform.position.y), new Vector2(1f, 0.1f), 0, new Vector2(0, 1));
         // The ray starts 0.35 ahead in the walking direction, so the enemy's own collider is not
         // hit.
-        RaycastHit2D hitinfo2 = Physics2D.Raycast(new Vector2(GetComponent<Transform>().position.x + ((0.35f) * xMoveDirection), transform.position.y), new Vector2(xMoveDirection, 0));
-        if(hitinfo.distance < 0.5f && hitinfo.collider && hitinfo.collider.tag == "Player" && isDead == false && GetComponent<BoxCollider2D>().enabled == true)
+        RaycastHit2D hitahead = Physics2D.Raycast(new Vector2(GetComponent<Transform>().position.x + ((0.35f) * xMoveDirection), transform.position.y), new Vector2(xMoveDirection, 0));
+        if(hittop.distance < 0.5f && hittop.collider && hittop.collider.tag == "Player" && isDead == false && GetComponent<BoxCollider2D>().enabled == true)
         {
             isDead = true;
             // The stomp bounces the player up at 15, or 20 if Jump is held.
             if (!Input.GetButton("Jump"))
             {
-                hitinfo.collider.GetComponent<Rigidbody2D>().velocity = new Vector2(hitinfo.collider.GetComponent<Rigidbody2D>().velocity.x, 15f);
+                hittop.collider.GetComponent<Rigidbody2D>().velocity = new Vector2(hittop.collider.GetComponent<Rigidbody2D>().velocity.x, 15f);
             }
             if (Input.GetButton("Jump"))
             {
-                hitinfo.collider.GetComponent<Rigidbody2D>().velocity = new Vector2(hitinfo.collider.GetComponent<Rigidbody2D>().velocity.x, 20f);
+                hittop.collider.GetComponent<Rigidbody2D>().velocity = new Vector2(hittop.collider.GetComponent<Rigidbody2D>().velocity.x, 20f);
             }
         }
         if (isDead == false)
@@ -48,7 +48,7 @@ public class Enemy : MonoBehaviour
         }
         
         // Turns at anything closer than 0.15 ahead, except the player.
-        if(hitinfo2.distance < 0.15f && hitinfo2.collider && hitinfo2.collider.tag != "Player" && isDead == false)
+        if(hitahead.distance < 0.15f && hitahead.collider && hitahead.collider.tag != "Player" && isDead == false)
         {
             Flip();
         }

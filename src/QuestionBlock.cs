@@ -25,13 +25,13 @@ void Start () {
 	
 	void Update () {
 
-        RaycastHit2D bing = Physics2D.Raycast(gameObject.transform.position, new Vector2(0, -1 ));
+        RaycastHit2D hit = Physics2D.Raycast(gameObject.transform.position, new Vector2(0, -1 ));
 
-        if (bing.collider != null && (bing.collider.tag == "Player" && bing.distance < .75f))
+        if (hit.collider != null && (hit.collider.tag == "Player" && hit.distance < .75f))
             {
             // Only upward speed above 0.5 counts, so standing or falling under the block does
             // nothing.
-            if (bing.transform.GetComponent<Rigidbody2D>().velocity.y > .5f)
+            if (hit.transform.GetComponent<Rigidbody2D>().velocity.y > .5f)
             {
                 gameObject.GetComponent<MeshRenderer>().material = usedmat;
                 used = true;

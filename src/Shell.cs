@@ -35,12 +35,12 @@ public class shell : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Four probes each frame: hitr1 is ahead in the travel direction, hitbsh is upward for a
-        // stomp, and hitrinv1 and hitrinv0 look left and right for a kick.
-        RaycastHit2D hitr1 = Physics2D.BoxCast(new Vector2(transform.position.x + xMoveDirection * 0.35f, transform.position.y), new Vector2(0.1f, 0.5f), 0, new Vector2(xMoveDirection, 0));
-        RaycastHit2D hitbsh = Physics2D.BoxCast(new Vector2(transform.position.x, transform.position.y), new Vector2(1, 0.1f), 0, new Vector2(0, 1));
-        RaycastHit2D hitrinv1 = Physics2D.BoxCast(new Vector2(transform.position.x, transform.position.y), new Vector2(0.1f, 0.5f), 0, new Vector2(-1, 0));
-        RaycastHit2D hitrinv0 = Physics2D.BoxCast(new Vector2(transform.position.x, transform.position.y), new Vector2(0.1f, 0.5f), 0, new Vector2(1, 0));
+        // Four probes each frame: ahead in the travel direction, upward for a stomp, and left and
+        // right for a kick.
+        RaycastHit2D hitahead = Physics2D.BoxCast(new Vector2(transform.position.x + xMoveDirection * 0.35f, transform.position.y), new Vector2(0.1f, 0.5f), 0, new Vector2(xMoveDirection, 0));
+        RaycastHit2D hittop = Physics2D.BoxCast(new Vector2(transform.position.x, transform.position.y), new Vector2(1, 0.1f), 0, new Vector2(0, 1));
+        RaycastHit2D hitleft = Physics2D.BoxCast(new Vector2(transform.position.x, transform.position.y), new Vector2(0.1f, 0.5f), 0, new Vector2(-1, 0));
+        RaycastHit2D hitright = Physics2D.BoxCast(new Vector2(transform.position.x, transform.position.y), new Vector2(0.1f, 0.5f), 0, new Vector2(1, 0));
 
 
         // A 0.2 s cooldown after any stomp or kick keeps one contact from toggling the shell on
@@ -59,9 +59,9 @@ public class shell : MonoBehaviour
 
         // The tag only switches to "shell" once no player is within 0.55 on either side, so the
         // kicker is not hit by the shell it just launched.
-        if (moving == true && hitrinv1.distance > 0.55f || moving == true && (!hitrinv1.collider || hitrinv1.collider.tag != "Player"))
+        if (moving == true && hitleft.distance > 0.55f || moving == true && (!hitleft.collider || hitleft.collider.tag != "Player"))
         {
-            if (moving == true && hitrinv0.distance > 0.55f || moving == true && (!hitrinv0.collider || hitrinv0.collider.tag != "Player"))
+            if (moving == true && hitright.distance > 0.55f || moving == true && (!hitright.collider || hitright.collider.tag != "Player"))
             {
                 gameObject.transform.tag = "shell";
             }
@@ -86,17 +86,17 @@ public class shell : MonoBehaviour
 
         // A wall or other object ahead reverses the shell. An enemy ahead is knocked out instead:
         // flipped, collider off, and launched up at 10.
-        if (hitr1.distance < 0.15f && hitr1.collider && moving == true)
+        if (hitahead.distance < 0.15f && hitahead.collider && moving == true)
         {
-            if(hitr1.collider.tag != "Player" && hitr1.collider.tag != "enemy")
+            if(hitahead.collider.tag != "Player" && hitahead.collider.tag != "enemy")
             {
                 Flip();
             }
-            if (hitr1.collider.tag == "enemy" && hitr1.collider.GetComponent<Enemy>() && moving == true)
+            if (hitahead.collider.tag == "enemy" && hitahead.collider.GetComponent<Enemy>() && moving == true)
             {
-                hitr1.collider.gameObject.GetComponent<Transform>().rotation = new Quaternion(0, 0, 180, 0);
-                hitr1.collider.gameObject.GetComponent<BoxCollider2D>().enabled = false;
-                hitr1.collider.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 10);
+                hitahead.collider.gameObject.GetComponent<Transform>().rotation = new Quaternion(0, 0, 180, 0);
+                hitahead.collider.gameObject.GetComponent<BoxCollider2D>().enabled = false;
+                hitahead.collider.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 10);
             }
         }
 
@@ -143,7 +143,7 @@ public class shell : MonoBehaviour
         // A stomp only counts if the player is actually moving, which filters out standing on the
         // shell. It toggles motion, bounces the player to 15, or 20 while Jump is held, and sends
         // the shell away from the player's side.
-        if (hitbsh.distance < 0.5f && hitbsh.collider && cooldown == 0 && hitbsh.collider.tag == "Player" && hitbsh.collider.GetComponent<Rigidbody2D>().velocity != new Vector2(0, 0))
+        if (hittop.distance < 0.5f && hittop.collider && cooldown == 0 && hittop.collider.tag == "Player" && hittop.collider.GetComponent<Rigidbody2D>().velocity != new Vector2(0, 0))
         {
             cooldown = 0.2f;
             moving = !moving;
@@ -153,17 +153,17 @@ public class shell : MonoBehaviour
             }
             if (Input.GetButton("Jump") == false)
             {
-                hitbsh.collider.GetComponent<Rigidbody2D>().velocity = new Vector2(hitbsh.collider.GetComponent<Rigidbody2D>().velocity.x, 15);
+                hittop.collider.GetComponent<Rigidbody2D>().velocity = new Vector2(hittop.collider.GetComponent<Rigidbody2D>().velocity.x, 15);
             }
             if (Input.GetButton("Jump") == true)
             {
-                hitbsh.collider.GetComponent<Rigidbody2D>().velocity = new Vector2(hitbsh.collider.GetComponent<Rigidbody2D>().velocity.x, 20);
+                hittop.collider.GetComponent<Rigidbody2D>().velocity = new Vector2(hittop.collider.GetComponent<Rigidbody2D>().velocity.x, 20);
             }
-            if (hitbsh.collider.transform.position.x < transform.position.x)
+            if (hittop.collider.transform.position.x < transform.position.x)
             {
                 xMoveDirection = 1;
             }
-            if (hitbsh.collider.transform.position.x > transform.position.x)
+            if (hittop.collider.transform.position.x > transform.position.x)
             {
                 xMoveDirection = -1;
             }
@@ -171,7 +171,7 @@ public class shell : MonoBehaviour
 
         // A side kick only works while stopped. A player on the left sends it right (+1), and the
         // next block mirrors this.
-        if (moving == false && hitrinv1.distance < 0.55f && hitrinv1.collider && cooldown == 0 && hitrinv1.collider.tag == "Player" && hitrinv1.collider.GetComponent<Rigidbody2D>().velocity != new Vector2(0, 0))
+        if (moving == false && hitleft.distance < 0.55f && hitleft.collider && cooldown == 0 && hitleft.collider.tag == "Player" && hitleft.collider.GetComponent<Rigidbody2D>().velocity != new Vector2(0, 0))
         {
             cooldown = 0.2f;
             moving = !moving;
@@ -179,7 +179,7 @@ public class shell : MonoBehaviour
             source.PlayOneShot(kick);
         }
 
-        if (moving == false && hitrinv0.distance < 0.55f && hitrinv0.collider && cooldown == 0 && hitrinv0.collider.tag == "Player" && hitrinv0.collider.GetComponent<Rigidbody2D>().velocity != new Vector2(0, 0))
+        if (moving == false && hitright.distance < 0.55f && hitright.collider && cooldown == 0 && hitright.collider.tag == "Player" && hitright.collider.GetComponent<Rigidbody2D>().velocity != new Vector2(0, 0))
         {
             cooldown = 0.2f;
             moving = !moving;

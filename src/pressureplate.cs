@@ -17,11 +17,11 @@ public class pressureplate : MonoBehaviour {
     void Update()
     {
 
-        RaycastHit2D boop = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y-(.375f)), new Vector2(0, 1f));
+        RaycastHit2D hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y-(.375f)), new Vector2(0, 1f));
       
         // The ray starts 0.375 below the plate and points up. A distance of 0 means no hit, so it
         // never counts as pressed.
-        bool push = distance > boop.distance && (boop.distance != 0);
+        bool push = distance > hit.distance && (hit.distance != 0);
 
         on.SetActive(push);
         off.SetActive(!push);
