@@ -78,7 +78,7 @@ public class PlayerController : MonoBehaviour {
             stopJumping = true;
         }
 
-        // Jump sets the initial velocity on press; Jump2 keeps adding force while held until
+        // Jump sets the initial velocity on press; HoldJump keeps adding force while held until
         // jumpTimeCounter runs out.
         if (Input.GetButtonDown("Jump") && !stopJumping && jumpTimeCounter > 0)
         {
@@ -87,7 +87,7 @@ public class PlayerController : MonoBehaviour {
 
         if (Input.GetButton("Jump") && !stopJumping && jumpTimeCounter > 0)
         {
-          Jump2();
+          HoldJump();
         }
 
         // Releasing Jump ends it at once, so a short tap gives a low jump.
@@ -213,7 +213,7 @@ public class PlayerController : MonoBehaviour {
         jumpTimeCounter -= Time.deltaTime;
     }
 
-    void Jump2()
+    void HoldJump()
     {
         transform.parent = null;
 
