@@ -21,7 +21,7 @@ public class physGun : MonoBehaviour
 
 	public float retract;
 
-	private bool didonceyes;
+	private bool wasHolding;
 
 	public Camera RegularCam;
 
@@ -42,11 +42,11 @@ public class physGun : MonoBehaviour
 			Rigidbody body = obj.GetComponent<Rigidbody>();
 			Vector3 screenPos = RegularCam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, GetComponentInChildren<Camera>().nearClipPlane + distance));
 			Vector3 startPos = new Vector3(lineStart.position.x, lineStart.position.y, lineStart.position.z);
-			if (didonceyes)
+			if (wasHolding)
 			{
 				GetComponentInChildren<LineRenderer>().enabled = holdingObject;
 			}
-			didonceyes = true;
+			wasHolding = true;
 			GetComponentInChildren<LineRenderer>().enabled = holdingObject;
 			LineRenderer line = GetComponentInChildren<LineRenderer>();
 			Vector3[] positions = MakeSmoothCurve(new Vector3[3] { startPos, screenPos, body.transform.position }, 15f);
@@ -80,7 +80,7 @@ public class physGun : MonoBehaviour
 		}
 		else
 		{
-			didonceyes = false;
+			wasHolding = false;
 			Ray ray = GetComponentInChildren<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0f));
 			GetComponentInChildren<LineRenderer>().enabled = false;
 			RaycastHit hit;
