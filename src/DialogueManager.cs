@@ -1,6 +1,6 @@
-using UnityEngine ;
-using System . Collections ;
-using System . Collections . Generic ;
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
 
 public class DialogueManager : MonoBehaviour
 {
